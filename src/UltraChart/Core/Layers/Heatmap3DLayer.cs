@@ -4,12 +4,9 @@ using Infragistics.UltraChart.Resources.Appearance;
 using Infragistics.UltraChart.Resources;
 using Infragistics.UltraChart.Core.Util;
 using Infragistics.UltraChart.Core;
-using Infragistics.UltraChart.Core.Layout;
 using Infragistics.UltraChart.Data;
 using Infragistics.UltraChart.Core.Primitives;
 using Infragistics.UltraChart.Shared.Styles;
-using Infragistics.UltraChart.Shared.Events;
-using Infragistics.UltraChart.Core.Primitives.Calculations;
 using Infragistics.UltraChart.Data.Series;
 
 namespace Infragistics.UltraChart.Core.Layers

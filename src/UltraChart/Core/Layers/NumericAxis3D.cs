@@ -202,10 +202,10 @@ namespace Infragistics.UltraChart.Core.Layers
 		}
 		private double logmapInverse( double d_i)
 		{
-			// This computes the same forward log mapping as logmap rather than undoing it, so
-			// linear and log inverses do not behave alike.
-			double exponentOfD_i = (d_i == 0) ? 1 : Math.Log(Math.Abs(d_i), LogBase);
-			return MapMinimum + MapRange*((exponentOfD_i - Exponent_min)/Exponent_Range);
+			// Inverse of logmap: the map position gives back the exponent, and LogBase raised to
+			// it the (positive) data value.
+			double exponentOfD_i = Exponent_min + Exponent_Range*((d_i - MapMinimum)/MapRange);
+			return Math.Pow(LogBase, exponentOfD_i);
 		}
 		#endregion
 

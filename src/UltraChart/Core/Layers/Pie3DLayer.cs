@@ -613,7 +613,7 @@ namespace Infragistics.UltraChart.Core.Layers
 		protected void AddTextLabelsToScene(SceneGraph scene, string labelStr, 
 			PieChartAppearance pieApp, Point center, int radius, double theta)
 		{
-			SizeF textBounds = Core.Util.Platform.GetStringSizePixels(labelStr, pieApp.Labels.Font);
+			SizeF textBounds = Util.Platform.GetStringSizePixels(labelStr, pieApp.Labels.Font);
 
 			textBounds.Width += 2;
 			textBounds.Height += 2;
