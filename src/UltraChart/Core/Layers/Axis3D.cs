@@ -14,7 +14,6 @@ namespace Infragistics.UltraChart.Core.Layers
 	{
 		#region Fields
 
-		protected IChartComponent component;
 		protected AxisNumber axisNumber;
 		protected LabelStyle labelStyle = new LabelStyle();
 		protected string itemLabelFormat;
@@ -57,7 +56,6 @@ namespace Infragistics.UltraChart.Core.Layers
 
 		protected Axis3D(IChartComponent component, ChartCore core, AxisNumber axisNumber)
 		{
-			this.component = component;
 			this.core = core;
 			this.axisNumber = axisNumber;
 		}

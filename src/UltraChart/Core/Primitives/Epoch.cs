@@ -61,6 +61,9 @@ namespace Infragistics.UltraChart.Core.Primitives
 			return new Epoch(EpochType.CalculateBB);
 		}
 
+		/// <summary>
+		/// An epoch of the given type.
+		/// </summary>
 		public static Epoch GetTypeOf(EpochType type)
 		{
 			return new Epoch(type);
