@@ -48,7 +48,7 @@ namespace Chart3D.Tests
 			Wedge3D[] wedges = Of<Wedge3D>(scene).ToArray();
 			Assert.Equal(new[] { "0:0-90", "1:90-270", "2:270-360" }, wedges.Select(Describe));
 			Assert.Equal(new object[] { 25.0, 50.0, 25.0 }, wedges.Select(w => w.Percent));
-			Assert.Equal(3, Of<Text3D>(scene).Count);
+			Assert.Equal(new[] { "P0: 25.00%", "P1: 50.00%", "P2: 25.00%" }, Of<Text3D>(scene).Select(t => t.Text));
 		}
 
 		[Fact]

@@ -423,7 +423,7 @@ namespace Infragistics.UltraChart.Core.Layers
 				if (pieChartAppearance.Labels.Visible && 
 					pieChartAppearance.Labels.Format != LabelStyle.None)
 				{
-					this.ChartCore.Environment["ITEM_LABEL"] = data.GetRowLabel(row);
+					this.ChartCore.Environment["ITEM_LABEL"] = numericSeries != null && numericSeries.Points.Count > row ? numericDataPoint.Label : data.GetRowLabel(row);
 					this.ChartCore.Environment["DATA_VALUE"] = numericDataPoint.Value;
 					wedge.Percent = this.ChartCore.Environment["PERCENT_VALUE"] = cPerc;
 					string labelStr = Util.LabelFormatter.replaceKeywords(this.Core.Environment, pieChartAppearance.Labels.FormatString);
