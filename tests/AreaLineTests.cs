@@ -71,6 +71,10 @@ namespace Chart3D.Tests
 			Assert.Equal(9, segment.nfaces);
 			Assert.Equal((segment.vert[0] + segment.vert[3]) / 2, segment.vert[24], 3);
 			Assert.Equal(segment.vert[24], segment.vert[27]);
+
+			// Only the first and the last segment have an end cap.
+			IFGOFF[] segments = Segments(ChartType.AreaChart3D, Core(ChartType.AreaChart3D, out chart).FillSceneGraph(Series(Row(10, -10, 10, 20)), Bounds));
+			Assert.Equal(new[] { 9, 8, 5 }, segments.Select(s => s.nfaces));
 		}
 
 		[Fact]

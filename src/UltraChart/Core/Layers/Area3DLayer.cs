@@ -321,7 +321,7 @@ namespace Infragistics.UltraChart.Core.Layers
 
 				new int[] {6, 7, 8, 9,  10, 11,12,13,  4},
 
-				new int[] {6, 7, 8, 9,  10, 11,12,13,  5},
+				new int[] {6, 7, 8, 9,  10, 11,12,13},
 
 				new int[] {6, 7, 8, 9,  10, 11,12,13,  5},
 								
