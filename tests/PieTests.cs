@@ -38,12 +38,15 @@ namespace Chart3D.Tests
 			return String.Format("{0}:{1:0.##}-{2:0.##}", wedge.Row, wedge.StartAngle, wedge.EndAngle);
 		}
 
-		[Fact]
-		public void PieSweepsEachValuesShareOfTheCircle()
+		// A negative value takes the share of its size.
+		[Theory]
+		[InlineData(50)]
+		[InlineData(-50)]
+		public void PieSweepsEachValuesShareOfTheCircle(double first)
 		{
 			UltraWebChart chart;
 			PieChartAppearance pie;
-			SceneGraph scene = Pie(out chart, out pie).FillSceneGraph(Series(Row(50, 100, 50)), Bounds);
+			SceneGraph scene = Pie(out chart, out pie).FillSceneGraph(Series(Row(first, 100, 50)), Bounds);
 
 			Wedge3D[] wedges = Of<Wedge3D>(scene).ToArray();
 			Assert.Equal(new[] { "0:0-90", "1:90-270", "2:270-360" }, wedges.Select(Describe));

@@ -225,10 +225,9 @@ namespace Infragistics.UltraChart.Core.Layers
 							Resources.Appearance.NumericDataPoint numericDataPoint = numericSeries.Points[j];
 							if ( numericDataPoint != null)
 							{
-                                // This branch adds the signed values while the table branch below
-                                // adds absolute values, so negative series points reduce the total
-                                // here.
-                                virtMax += numericDataPoint.Value;
+                                // Absolute values, as in the table branch below, so a negative
+                                // point takes its own share of the circle.
+                                virtMax += Math.Abs(numericDataPoint.Value);
 							}
 						}
 						break;
