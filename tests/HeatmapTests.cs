@@ -46,6 +46,15 @@ namespace Chart3D.Tests
 			Assert.Equal(24, high.Length);
 			for (int k = 0; k < 3; k++)
 				Assert.Equal((low[0].vert[k] + low[0].vert[3 + k]) / 2, high[1].vert[k], 3);
+
+			// Each fine cell reports the raw cell it lies in, with that cell's series and point.
+			foreach (IFGOFF cell in high)
+			{
+				IFGOFF raw = low.Single(c => c.Row == cell.Row && c.Column == cell.Column);
+				Assert.Equal((object[])raw.Value, (object[])cell.Value);
+				Assert.Equal(((NumericSeries)raw.Series).Label, ((NumericSeries)cell.Series).Label);
+				Assert.Equal(((NumericDataPoint)raw.DataPoint).Label, ((NumericDataPoint)cell.DataPoint).Label);
+			}
 		}
 
 		[Theory]

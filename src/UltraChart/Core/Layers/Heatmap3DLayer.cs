@@ -109,8 +109,8 @@ namespace Infragistics.UltraChart.Core.Layers
 				int magnitudeDiff = (int)Math.Floor(Math.Sqrt(redDiff * redDiff + greenDiff * greenDiff + blueDiff * blueDiff));
 				
 				// This gives 0 at the data minimum and 1 at the data maximum. When the maximum
-				// equals the minimum the divisor is zero.
-				double valDiff = (val - this.data.GetDataMin()) / (this.data.GetDataMax() - this.data.GetDataMin());
+				// equals the minimum every value is at the minimum.
+				double valDiff = this.data.GetDataMax() == this.data.GetDataMin() ? 0 : (val - this.data.GetDataMin()) / (this.data.GetDataMax() - this.data.GetDataMin());
 				
 				int scaledDiff = (int)(magnitudeDiff * valDiff);
 				int red = Math.Min(Math.Max(startColor.R + scaledDiff * redDiff / magnitudeDiff, 0), 255);
@@ -378,24 +378,26 @@ namespace Infragistics.UltraChart.Core.Layers
 				ISeries series = null;
 				IProvideDataPoints dataPoints = null;
 
-				if ( seriesCollection != null && seriesCollection.Count > i )
+				i2 = (int)(i/2);
+				if ( seriesCollection != null && seriesCollection.Count > i2 )
 				{
-					series = seriesCollection[i];
+					series = seriesCollection[i2];
 					dataPoints = series.GetPoints();
 				}	
 
-				i2 = (int)(i/2);
 				// Cells are built from column j and column j-1, so j stops at 1. Rows likewise
 				// stop one short because row i+1 is read.
 				for (int j=colCount-1; j>0; j--)
 				{
+					// Fine columns 2k+1 and 2k+2 lie in the source cell whose right column is
+					// k+1, the column the raw grid reads for that cell.
+					j2 = (int)((j+1)/2);
 					IDataPoint dataPoint = null;
-					if ( ( dataPoints != null ) && ( dataPoints.Count > j ) )
+					if ( ( dataPoints != null ) && ( dataPoints.Count > j2 ) )
 					{
-						dataPoint = dataPoints[j];
+						dataPoint = dataPoints[j2];
 					}	
 
-					j2 = (int)(j/2);
 					oData = this.data.GetObjectValue(i2, j2);
 					// A null value is skipped only under DontPlot. Zero and any other setting
 					// still draw the cell.
@@ -452,7 +454,7 @@ namespace Infragistics.UltraChart.Core.Layers
 
 					hmap.Caps = PCaps.HitTest | PCaps.Skin | PCaps.Tooltip;
 					hmap.Row = i2;
-					hmap.Column = j2;
+					hmap.Column = j2 - 1;
 					hmap.Value = this.getAllFourPointValues(i2, j2);
 
 					hmap.Path = this.Path;
