@@ -113,6 +113,8 @@ namespace Infragistics.UltraChart.Core.Layers
 
 				for (int i=0; i<colCount - multipleDataValueHandler; i++)
 				{
+					// The segment starts at column i, whose item oData still holds.
+					IDataPoint dataPoint = oData as IDataPoint;
 					float tempMax = Math.Min(Math.Max(tempData, zMin), zMax);
 					Vector3D v3_1 = new Vector3D();
 					Vector3D v3_2 = new Vector3D();
@@ -163,8 +165,6 @@ namespace Infragistics.UltraChart.Core.Layers
 						v3_2.z = (float)Math.Round(yAxis.Map(j + 1));
 						v3_2.y = (float)Math.Round(zAxis.Map(tempData));
 					}
-
-					IDataPoint dataPoint = oData as IDataPoint;
 
 					Color outlineColor = this.colorModel.getOutlineColor(j, i, tempMax);
 
@@ -245,7 +245,7 @@ namespace Infragistics.UltraChart.Core.Layers
 			lmap.face[3] = new Face(new int[]{ 3,7,4,0 }
 									,fillColor,outlineColor);
 
-			if(column != 0 && column != columnCount - 1)
+			if(column != 0 && column != columnCount - 2)
 			{
 				lmap.face[4] = new Face(new int[]{ 2,6,7,3 }
 									,fillColor,System.Drawing.Color.Transparent);
