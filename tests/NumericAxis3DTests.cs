@@ -48,6 +48,50 @@ namespace Chart3D.Tests
 		}
 
 		[Fact]
+		public void CustomRangeWiderThanTheDataSpansTheWholeAxis()
+		{
+			UltraWebChart chart;
+			ChartCore core = Core(ChartType.LineChart3D, out chart);
+			NumericAxis3D rows = (NumericAxis3D)core.Layer.Grid["Y"];
+			rows.Path = "Y";
+			rows.RangeType = AxisRangeType.Custom;
+			rows.RangeMin = -2;
+			rows.RangeMax = 4;
+			SceneGraph scene = core.FillSceneGraph(Series(Row(1, 2), Row(3, 4)), Bounds);
+
+			float end = scene.OfType<Line3D>().First(p => p.Path == "Y").End.z;
+			var labels = scene.OfType<Text3D>().Where(p => p.Path == "Y").ToList();
+			Assert.Equal("03.6", labels.Last().Text);
+			Assert.All(labels, t => Assert.InRange(t.Position.z, 0, end));
+			var ticks = scene.OfType<Sphere>().Where(p => p.Path == "Y").ToList();
+			Assert.Equal(11, ticks.Count);
+			Assert.Equal(0, ticks.First().Center.z, 3);
+			Assert.Equal(end, ticks.Last().Center.z, 3);
+		}
+
+		/// <summary>
+		/// An axis that names its first values, as a caller's axis may.
+		/// </summary>
+		class NamedAxis : NumericAxis3D
+		{
+			public NamedAxis(UltraWebChart chart, ChartCore core) : base(chart, core, AxisNumber.Z_Axis)
+			{
+				labelArray = new[] { "none", "one", "two" };
+			}
+		}
+
+		[Fact]
+		public void LabelArrayIsLeftForValuesBelowZero()
+		{
+			UltraWebChart chart;
+			ChartCore core = Core(ChartType.LineChart3D, out chart);
+			core.Layer.Grid["Z"] = new NamedAxis(chart, core) { Path = "Z" };
+			SceneGraph scene = core.FillSceneGraph(Series(Row(-5, 5), Row(0, 1)), Bounds);
+
+			Assert.Equal(11, scene.OfType<Text3D>().Count(p => p.Path == "Z"));
+		}
+
+		[Fact]
 		public void LinearMapWorksThroughTheWindowAndTheWindowKeepsItsPlace()
 		{
 			NumericAxis3D axis = NewAxis(0, 100, 0, 200);
@@ -60,6 +104,13 @@ namespace Chart3D.Tests
 			axis.Maximum = 200;
 			Assert.Equal(80, (double)axis.WindowMinimum, 6);
 			Assert.Equal(120, (double)axis.WindowMaximum, 6);
+
+			// A window over the whole range follows the range.
+			axis.WindowMinimum = 0;
+			axis.WindowMaximum = 200;
+			axis.Maximum = 400;
+			Assert.Equal(0, (double)axis.WindowMinimum, 6);
+			Assert.Equal(400, (double)axis.WindowMaximum, 6);
 		}
 
 		[Fact]

@@ -130,8 +130,9 @@ namespace Infragistics.UltraChart.Core.Layers
 			// gives 0.2.
 			m_Scale = (double) WindowRange/ (double)TotalRange;
 			// Scroll is the window's offset as a fraction of the slack (total range minus window
-			// range). When the window covers the whole range, Scale is 1 and this divides by zero.
-			m_Scroll = ((m_WindowMinimum - dataMin)/((1.0-m_Scale) * (double)TotalRange));
+			// range). When the window covers the whole range, Scale is 1, there is no slack and
+			// Scroll is 0.
+			m_Scroll = m_Scale == 1 ? 0 : ((m_WindowMinimum - dataMin)/((1.0-m_Scale) * (double)TotalRange));
 		}
 
 		protected override void CorrectWindowMinMax()
@@ -348,7 +349,7 @@ namespace Infragistics.UltraChart.Core.Layers
                     if ((drawingStyle & 262144) > 0)
                     {
                         if (this.labelArray != null &&
-                            this.labelArray.Length > (int)s_i_real )
+                            (int)s_i_real >= 0 && this.labelArray.Length > (int)s_i_real )
                             this.ChartCore.Environment["ITEM_LABEL"] = this.labelArray[ (int) s_i_real];
                         else
                             this.ChartCore.Environment["DATA_VALUE"] = s_i_real;
@@ -371,17 +372,15 @@ namespace Infragistics.UltraChart.Core.Layers
             {
                 // This loop continues from wherever the X-axis loop stopped, so when both axis
                 // flags are set it draws no extra labels.
-                while (s_i_real < dataMax + m_smallBuffer)
+                while (s_i_real < m_Max + m_smallBuffer)
                 {
-                    // Unlike the X-axis loop, positions here use the raw data range and ignore a
-                    // custom range.
-                    Vector3D pos = AxisDataPointLinear3D(this.startPoint, this.endPoint, dataMin, dataMax, (float)s_i_real);
+                    Vector3D pos = AxisDataPointLinear3D(this.startPoint, this.endPoint, m_Min, m_Max, (float)s_i_real);
 
                     if ((drawingStyle & 262144) > 0)
                     {
 
                         if (this.labelArray != null &&
-                            this.labelArray.Length > (int)s_i_real)
+                            (int)s_i_real >= 0 && this.labelArray.Length > (int)s_i_real)
                             this.ChartCore.Environment["ITEM_LABEL"] = this.labelArray[(int)s_i_real];
                         else
                             this.ChartCore.Environment["DATA_VALUE"] = s_i_real;
@@ -406,11 +405,9 @@ namespace Infragistics.UltraChart.Core.Layers
                 majorincrement = (m_Max - m_Min) * 0.1;
                 // The half-step margin makes sure the tick at the maximum is still drawn despite
                 // accumulated rounding.
-                for (double twod_i = m_Min; twod_i < dataMax + majorincrement / 2; twod_i += majorincrement)
+                for (double twod_i = m_Min; twod_i < m_Max + majorincrement / 2; twod_i += majorincrement)
                 {
-                    // Positions use dataMin..dataMax while the loop starts at the custom minimum,
-                    // so ticks below dataMin fall before the axis start.
-                    Vector3D realPosition = AxisDataPointLinear3D(this.startPoint, this.endPoint, dataMin, dataMax, twod_i);
+                    Vector3D realPosition = AxisDataPointLinear3D(this.startPoint, this.endPoint, m_Min, m_Max, twod_i);
                     // Builds a new Color from the ARGB parts of the grid line colour for each
                     // primitive.
                     Color toDrawColor = Color.FromArgb(majorGridLineColor.A, majorGridLineColor.R, majorGridLineColor.G, majorGridLineColor.B);
@@ -559,7 +556,7 @@ namespace Infragistics.UltraChart.Core.Layers
                     if ((drawingStyle & 262144) > 0)
                     {
                         if (this.labelArray != null &&
-                            this.labelArray.Length > (int)s_i_real )
+                            (int)s_i_real >= 0 && this.labelArray.Length > (int)s_i_real )
                             this.ChartCore.Environment["ITEM_LABEL"] = this.labelArray[ (int) s_i_real] ;
                         else
                             this.ChartCore.Environment["DATA_VALUE"] = s_i_real;
@@ -586,7 +583,7 @@ namespace Infragistics.UltraChart.Core.Layers
                     if ((drawingStyle & 262144) > 0)
                     {
                         if (this.labelArray != null &&
-                            this.labelArray.Length > (int)s_i_real)
+                            (int)s_i_real >= 0 && this.labelArray.Length > (int)s_i_real)
                             this.ChartCore.Environment["ITEM_LABEL"] = this.labelArray[(int)s_i_real];
                         else
                             this.ChartCore.Environment["DATA_VALUE"] = s_i_real;
