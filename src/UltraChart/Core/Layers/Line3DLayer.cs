@@ -199,7 +199,7 @@ namespace Infragistics.UltraChart.Core.Layers
 		
 		/// <summary>
 		/// Builds a box 5 units tall that runs from p1 to p2. The bottom four vertices are followed
-		/// by copies raised in y. The end caps get outlines only on the first and last column, so
+		/// by copies raised in y. The end caps get outlines only on the first and last segment, so
 		/// that joined segments show no seam.
 		/// </summary>
 		private void DrawTopHorzPlain(double dataMin, double dataMax, int rowCount, int columnCount, float val, float valnext, int row, int column, float gap, SceneGraph scene, Color fillColor, Color outlineColor, Vector3D p1, Vector3D p2, IDataPoint dataPoint, ISeries series )
