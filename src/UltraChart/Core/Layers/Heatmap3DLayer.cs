@@ -139,9 +139,9 @@ namespace Infragistics.UltraChart.Core.Layers
 		{
 			base.FillSceneGraph(scene);
 			
-			HeatMapChartAppearance temp = (HeatMapChartAppearance)GetAppearance();
+			HeatMapChartAppearance appearance = (HeatMapChartAppearance)GetAppearance();
 			
-			NullHandling nullHandler = temp.NullHandling;
+			NullHandling nullHandler = appearance.NullHandling;
 			GraphicsContext gc = new GraphicsContext();
 			Epoch epoch1 = Epoch.GetTypeOf(EpochType.FaceCullingOff);
 			gc.SetRenderingMode(System.Drawing.Drawing2D.SmoothingMode.None);
@@ -160,15 +160,15 @@ namespace Infragistics.UltraChart.Core.Layers
 			IAdvanceAxis zAxis = (IAdvanceAxis)this.InitAdvanceAxis(Infragistics.UltraChart.Shared.Styles.AxisNumber.Z_Axis, dataMax, dataMin, (int)this.volume.z, 0);
 			
 			Color dataColorZero = this.ChartColorModel.getFillColor(0, 0, 0);
-			Color dataColorRowMaxColMin = this.ChartColorModel.getFillColor(rowCount - 1, colCount - 1, this.data.GetDataMax());
+			Color dataColorMax = this.ChartColorModel.getFillColor(rowCount - 1, colCount - 1, this.data.GetDataMax());
 
 			Vector3D[,] pointGrid = new Vector3D[rowCount, colCount];
 			Color[,] colorGrid = new Color[rowCount, colCount];
 
 			// The z axis range is used instead of the raw data range, so values are clamped to
 			// what the axis can show before they are mapped.
-			float dataMaxのちょうど = Convert.ToSingle(zAxis.Maximum);
-			float dataMinのちょうど = Convert.ToSingle(zAxis.Minimum);
+			float axisMax = Convert.ToSingle(zAxis.Maximum);
+			float axisMin = Convert.ToSingle(zAxis.Minimum);
 
 			SeriesCollection seriesCollection = data as SeriesCollection;
 
@@ -183,7 +183,7 @@ namespace Infragistics.UltraChart.Core.Layers
 					dataPoints = series.GetPoints();
 				}
 
-				float medianValue = (float)yAxis.Map(i);
+				float rowZ = (float)yAxis.Map(i);
 
 				//Set the data values and colors.
 				for (int j = 0; j < colCount; j++)
@@ -195,18 +195,18 @@ namespace Infragistics.UltraChart.Core.Layers
 
 					// The value is clamped into the z axis range so points never leave the plotted
 					// volume vertically. The clamped value also drives the colour.
-					tempData = (float)Math.Min(Math.Max(this.data.GetValue(i, j), dataMinのちょうど), dataMaxのちょうど);
+					tempData = (float)Math.Min(Math.Max(this.data.GetValue(i, j), axisMin), axisMax);
 
-					pointGrid[i, j] = new Vector3D((float)xAxis.Map(j), (float)zAxis.Map(tempData), medianValue);
+					pointGrid[i, j] = new Vector3D((float)xAxis.Map(j), (float)zAxis.Map(tempData), rowZ);
 					// Every coordinate is shifted by a quarter unit after mapping.
 					pointGrid[i, j].x += 0.25f; pointGrid[i, j].y += 0.25f; pointGrid[i, j].z += 0.25f;
-					colorGrid[i, j] = GetAltitudeColor(dataColorZero, dataColorRowMaxColMin, tempData);
+					colorGrid[i, j] = GetAltitudeColor(dataColorZero, dataColorMax, tempData);
 				}
 			}
 
 			// A RenderQuality of one step or less draws the raw grid. Anything higher draws the
 			// subdivided grid built by split.
-			int renderingQuality = ((int)temp.RenderQuality) - 1;
+			int renderingQuality = ((int)appearance.RenderQuality) - 1;
 			if(renderingQuality <= 0)
 			{
 				printMultiplesTrueQuality(nullHandler, pointGrid, colorGrid, rowCount,
