@@ -99,7 +99,7 @@ namespace Infragistics.UltraChart.Core.Layers
 		{
 			if ( startColor.Equals(endColor) )
 			{
-				return Color.FromArgb((int)this.ChartColorModel.GetAlpha(), startColor);
+				return Color.FromArgb(this.ChartColorModel.GetAlpha(), startColor);
 			}
 			else
 			{
@@ -118,8 +118,7 @@ namespace Infragistics.UltraChart.Core.Layers
 				int green = Math.Min(Math.Max(startColor.G + scaledDiff * greenDiff / magnitudeDiff, 0), 255);
 				int blue = Math.Min(Math.Max(startColor.B + scaledDiff * blueDiff / magnitudeDiff, 0), 255);
 				
-				Color tempColor = Color.FromArgb((int)this.ChartColorModel.GetAlpha(), red, green, blue);
-				return tempColor;
+				return Color.FromArgb(this.ChartColorModel.GetAlpha(), red, green, blue);
 			}
 		}
 
@@ -130,8 +129,7 @@ namespace Infragistics.UltraChart.Core.Layers
 		protected Color ScaleColor(Color color1, Color color2)
 		{
 			//Transparency
-			Color tempColor = Color.FromArgb(color1.A, (color1.R + color2.R) / 2, (color1.G + color2.G) / 2, (color1.B + color2.B) / 2);
-			return tempColor;
+			return Color.FromArgb(color1.A, (color1.R + color2.R) / 2, (color1.G + color2.G) / 2, (color1.B + color2.B) / 2);
 		}
 		#endregion
 
@@ -155,9 +153,9 @@ namespace Infragistics.UltraChart.Core.Layers
 			int rowCount = this.data.GetRowCount();
 			int colCount = this.data.GetColumnCount();
 			
-			IAdvanceAxis xAxis = (IAdvanceAxis)this.InitAdvanceAxis(Infragistics.UltraChart.Shared.Styles.AxisNumber.X_Axis, colCount - 1, (double)0f, (int)this.volume.x, 0);
-			IAdvanceAxis yAxis = (IAdvanceAxis)this.InitAdvanceAxis(Infragistics.UltraChart.Shared.Styles.AxisNumber.Y_Axis, rowCount - 1, (double)0f, (int)this.volume.y, 0);
-			IAdvanceAxis zAxis = (IAdvanceAxis)this.InitAdvanceAxis(Infragistics.UltraChart.Shared.Styles.AxisNumber.Z_Axis, dataMax, dataMin, (int)this.volume.z, 0);
+			IAdvanceAxis xAxis = this.InitAdvanceAxis(Infragistics.UltraChart.Shared.Styles.AxisNumber.X_Axis, colCount - 1, 0, (int)this.volume.x, 0);
+			IAdvanceAxis yAxis = this.InitAdvanceAxis(Infragistics.UltraChart.Shared.Styles.AxisNumber.Y_Axis, rowCount - 1, 0, (int)this.volume.y, 0);
+			IAdvanceAxis zAxis = this.InitAdvanceAxis(Infragistics.UltraChart.Shared.Styles.AxisNumber.Z_Axis, dataMax, dataMin, (int)this.volume.z, 0);
 			
 			Color dataColorZero = this.ChartColorModel.getFillColor(0, 0, 0);
 			Color dataColorMax = this.ChartColorModel.getFillColor(rowCount - 1, colCount - 1, this.data.GetDataMax());
@@ -170,29 +168,13 @@ namespace Infragistics.UltraChart.Core.Layers
 			float axisMax = Convert.ToSingle(zAxis.Maximum);
 			float axisMin = Convert.ToSingle(zAxis.Minimum);
 
-			SeriesCollection seriesCollection = data as SeriesCollection;
-
 			for (int i = 0; i < rowCount; i++)
 			{
-				ISeries series = null;
-				IProvideDataPoints dataPoints = null;
-
-				if ( seriesCollection != null && seriesCollection.Count > i )
-				{
-					series = seriesCollection[i];
-					dataPoints = series.GetPoints();
-				}
-
 				float rowZ = (float)yAxis.Map(i);
 
 				//Set the data values and colors.
 				for (int j = 0; j < colCount; j++)
 				{
-					if ( ( dataPoints != null ) && ( dataPoints.Count > j ) )
-					{
-						IDataPoint dataPoint = dataPoints[j];
-					}
-
 					// The value is clamped into the z axis range so points never leave the plotted
 					// volume vertically. The clamped value also drives the colour.
 					tempData = (float)Math.Min(Math.Max(this.data.GetValue(i, j), axisMin), axisMax);
@@ -218,11 +200,10 @@ namespace Infragistics.UltraChart.Core.Layers
 				Vector3D[,] newPointGrid = null;
 				Color[,] newColorGrid = null;
 
-				#region split grid to... how many times?
+				#region Split the grid
 				// Subdividing inserts one midpoint between each pair of neighbours, so n points
 				// become 2n-1. For example, 4 columns become 7 and 3 rows become 5.
-				int splitTimes = (colCount - 1) * 2 + 1;
-				int newColCount = splitTimes;
+				int newColCount = (colCount - 1) * 2 + 1;
 				int newRowCount = (2 * (rowCount - 1)) + 1;
 				newColorGrid = new Color[newRowCount, newColCount];
 				newPointGrid = new Vector3D[newRowCount, newColCount];
@@ -276,18 +257,18 @@ namespace Infragistics.UltraChart.Core.Layers
 					//This is mapping the already computed points to specific grid positions.
 					newVec[i,j] = new Vector3D(existingVector[existingI, existingJ].x, existingVector[existingI, existingJ].y, existingVector[existingI, existingJ].z);
 					newColorGrid[i, j] = 
-						Color.FromArgb((int)this.ChartColorModel.GetAlpha(), 
-						              (int)colorGrid[existingI, existingJ].R, 
-									  (int)colorGrid[existingI, existingJ].G, 
-									  (int)colorGrid[existingI, existingJ].B);
+						Color.FromArgb(this.ChartColorModel.GetAlpha(), 
+						              colorGrid[existingI, existingJ].R, 
+									  colorGrid[existingI, existingJ].G, 
+									  colorGrid[existingI, existingJ].B);
 
 					//Map the already computed points to other available, yet-to-be-computed, grid positions.
 					newVec[i, j-2] = new Vector3D(existingVector[existingI, existingJ-1].x, existingVector[existingI, existingJ-1].y, existingVector[existingI, existingJ-1].z);
 					newColorGrid[i, j - 2] = 
-						Color.FromArgb((int)this.ChartColorModel.GetAlpha(), 
-										(int)colorGrid[existingI, existingJ -1].R, 
-										(int)colorGrid[existingI, existingJ -1].G, 
-										(int)colorGrid[existingI, existingJ -1].B);
+						Color.FromArgb(this.ChartColorModel.GetAlpha(), 
+										colorGrid[existingI, existingJ -1].R, 
+										colorGrid[existingI, existingJ -1].G, 
+										colorGrid[existingI, existingJ -1].B);
 
 					//Calculate the points between the already mapped grid positions.
 					//To a specific grid X row containing 3 grid children spaces, we only
@@ -379,7 +360,7 @@ namespace Infragistics.UltraChart.Core.Layers
 				ISeries series = null;
 				IProvideDataPoints dataPoints = null;
 
-				i2 = (int)(i/2);
+				i2 = i/2;
 				if ( seriesCollection != null && seriesCollection.Count > i2 )
 				{
 					series = seriesCollection[i2];
@@ -392,7 +373,7 @@ namespace Infragistics.UltraChart.Core.Layers
 				{
 					// Fine columns 2k+1 and 2k+2 lie in the source cell whose right column is
 					// k+1, the column the raw grid reads for that cell.
-					j2 = (int)((j+1)/2);
+					j2 = (j+1)/2;
 					IDataPoint dataPoint = null;
 					if ( ( dataPoints != null ) && ( dataPoints.Count > j2 ) )
 					{
@@ -550,8 +531,7 @@ namespace Infragistics.UltraChart.Core.Layers
 						colorGrid[i, j], Color.White);
 					hmap.Caps = PCaps.HitTest | PCaps.Skin | PCaps.Tooltip;
 					hmap.Row = i;
-					int syncToScale = j - 1;
-					hmap.Column = syncToScale;
+					hmap.Column = j - 1;
 					hmap.Chart = ChartType.HeatMapChart3D;
 					hmap.Value = this.getAllFourPointValues(i, j);
 					hmap.Path = this.Path;
