@@ -99,7 +99,7 @@ namespace Infragistics.UltraChart.Core.Layers
 			{
 				m_WindowInterval = ( value * (double)WindowRange / 100.0 );
 			}
-			get{ return ((double)m_WindowInterval * 100.0 / (double)WindowRange);}
+			get{ return (m_WindowInterval * 100.0 / (double)WindowRange);}
 		}
 		public override double IntervalPercentageTotal
 		{
@@ -107,7 +107,7 @@ namespace Infragistics.UltraChart.Core.Layers
 			{
 				m_WindowInterval = ( value * (double)TotalRange / 100.0 );
 			}
-			get{ return ( ((double)m_WindowInterval * 100.0) / (double)TotalRange );}
+			get{ return ( (m_WindowInterval * 100.0) / (double)TotalRange );}
 		}
 		public override void IntervalCountWindow(int n)
 		{
@@ -154,12 +154,9 @@ namespace Infragistics.UltraChart.Core.Layers
 		public override double Map(object d_i)
 		{
 			double d1 = double.Parse( d_i.ToString());
-			double m_i = m_WindowMinimum;
 			if(RulerType == NumericAxisType.Logarithmic)
-				m_i = logmap(d1);
-			else
-				m_i = linear(d1);
-			return m_i;
+				return logmap(d1);
+			return linear(d1);
 		}
 		/// <summary>
 		/// Maps (in proportion) a value from the actual axis range onto the map range. Used to find out where to draw an item.
@@ -266,7 +263,7 @@ namespace Infragistics.UltraChart.Core.Layers
         {
             base.FillSceneGraph( scene );		// interior
 
-            #region naiming the variables to be easily understood
+            #region Label increment and start
 
             // An empty range (min equal to max) falls back to the data's own extent.
             if (dataMin == dataMax)
@@ -276,14 +273,14 @@ namespace Infragistics.UltraChart.Core.Layers
             }
 
 
-            bool m_UseCustomMinMax = false;
-            double m_Min = dataMin, m_Max = dataMax;
+            bool useCustomMinMax = false;
+            double min = dataMin, max = dataMax;
             if (RangeType == AxisRangeType.Custom)
             {
-                m_UseCustomMinMax = true;
+                useCustomMinMax = true;
                 // A custom range can only widen the data range, never narrow it.
-                m_Min = Math.Min(dataMin, (double)RangeMin);
-                m_Max = Math.Max(dataMax, (double)RangeMax);
+                min = Math.Min(dataMin, RangeMin);
+                max = Math.Max(dataMax, RangeMax);
             }
 
             if ((drawingStyle & 2) > 0)
@@ -292,16 +289,16 @@ namespace Infragistics.UltraChart.Core.Layers
                 {
                     // Item labelling puts one step between adjacent rows; a single row makes the
                     // divisor zero.
-                    data_increment = Math.Abs(m_Max - m_Min) / (data.GetRowCount() - 1);
+                    data_increment = Math.Abs(max - min) / (data.GetRowCount() - 1);
                 }
                 else if (this.axisType == LinearAxisType.ItemColumnLabeling)
                 {
-                    data_increment = Math.Abs(m_Max - m_Min) / (data.GetColumnCount() - 1);
+                    data_increment = Math.Abs(max - min) / (data.GetColumnCount() - 1);
                 }
                 else if ((drawingStyle & 4) > 0)
                 {
                     // Percentage mode: tickPercentage 20 on range 0..50 gives an increment of 10.
-                    data_increment = tickPercentage * Math.Abs(m_Max - m_Min) / 100.0;
+                    data_increment = tickPercentage * Math.Abs(max - min) / 100.0;
                 }
                 else if (tickInterval != 0)
                 {
@@ -310,7 +307,7 @@ namespace Infragistics.UltraChart.Core.Layers
                 else
                 {
                     // Fallback gives about ten label steps across the range.
-                    data_increment = Math.Abs(m_Max - m_Min) * 0.1;
+                    data_increment = Math.Abs(max - min) * 0.1;
                 }
             }
 
@@ -320,19 +317,17 @@ namespace Infragistics.UltraChart.Core.Layers
             {
                 // The offset applies only when the range crosses zero (product negative);
                 // otherwise labels start exactly at the minimum.
-                if (m_Min * m_Max < 0)
+                if (min * max < 0)
                 {
-                    mod = Math.Abs(m_Min) % data_increment;
+                    mod = Math.Abs(min) % data_increment;
                 }
             }
 
-            double s_i_real = m_Min + mod;
+            double s_i_real = min + mod;
 
             // A quarter-step tolerance lets the last label at the maximum survive floating-point
             // drift from repeated addition.
-            double m_smallBuffer = Math.Abs(data_increment / 4);
-
-            int count = 0;
+            double smallBuffer = Math.Abs(data_increment / 4);
 
             #endregion
 
@@ -341,10 +336,10 @@ namespace Infragistics.UltraChart.Core.Layers
             if ((drawingStyle & 65536) > 0 &&
                 (drawingStyle & 1048576) > 0)
             {
-                while (s_i_real < m_Max + m_smallBuffer /*checks if less than with alittle fudge room */)
+                while (s_i_real < max + smallBuffer /*checks if less than with a little fudge room */)
                 {
 
-                    Vector3D pos = AxisDataPointLinear3D(this.startPoint, this.endPoint, m_Min, m_Max, (float)s_i_real);
+                    Vector3D pos = AxisDataPointLinear3D(this.startPoint, this.endPoint, min, max, (float)s_i_real);
 
                     if ((drawingStyle & 262144) > 0)
                     {
@@ -359,7 +354,6 @@ namespace Infragistics.UltraChart.Core.Layers
                     }
 
                     s_i_real += data_increment;
-                    count += 1;
                 }
 
             }
@@ -372,9 +366,9 @@ namespace Infragistics.UltraChart.Core.Layers
             {
                 // This loop continues from wherever the X-axis loop stopped, so when both axis
                 // flags are set it draws no extra labels.
-                while (s_i_real < m_Max + m_smallBuffer)
+                while (s_i_real < max + smallBuffer)
                 {
-                    Vector3D pos = AxisDataPointLinear3D(this.startPoint, this.endPoint, m_Min, m_Max, (float)s_i_real);
+                    Vector3D pos = AxisDataPointLinear3D(this.startPoint, this.endPoint, min, max, (float)s_i_real);
 
                     if ((drawingStyle & 262144) > 0)
                     {
@@ -390,7 +384,6 @@ namespace Infragistics.UltraChart.Core.Layers
                     }
 
                     s_i_real += data_increment;
-                    count += 1;
                 }
             }
             #endregion
@@ -398,25 +391,25 @@ namespace Infragistics.UltraChart.Core.Layers
             
             double majorincrement;
 
-            if (m_UseCustomMinMax)
+            if (useCustomMinMax)
             {
                 // Tick spheres and grid spans are always at tenths of the range, independent of
                 // the label increment.
-                majorincrement = (m_Max - m_Min) * 0.1;
+                majorincrement = (max - min) * 0.1;
                 // The half-step margin makes sure the tick at the maximum is still drawn despite
                 // accumulated rounding.
-                for (double twod_i = m_Min; twod_i < m_Max + majorincrement / 2; twod_i += majorincrement)
+                for (double twod_i = min; twod_i < max + majorincrement / 2; twod_i += majorincrement)
                 {
-                    Vector3D realPosition = AxisDataPointLinear3D(this.startPoint, this.endPoint, m_Min, m_Max, twod_i);
+                    Vector3D realPosition = AxisDataPointLinear3D(this.startPoint, this.endPoint, min, max, twod_i);
                     // Builds a new Color from the ARGB parts of the grid line colour for each
                     // primitive.
                     Color toDrawColor = Color.FromArgb(majorGridLineColor.A, majorGridLineColor.R, majorGridLineColor.G, majorGridLineColor.B);
 
                     if ((drawingStyle & 1048576) > 0)
                     {
-                        Sphere nint = new Sphere(realPosition, 2, toDrawColor, toDrawColor);
-                        nint.Path = Path;
-                        scene.Add(nint);  // adds a point where the next tick  will be drawn.
+                        Sphere tickMark = new Sphere(realPosition, 2, toDrawColor, toDrawColor);
+                        tickMark.Path = Path;
+                        scene.Add(tickMark);  // adds a point where the next tick  will be drawn.
                     }
                     if ((drawingStyle & 256) > 0)
                     {
@@ -435,9 +428,9 @@ namespace Infragistics.UltraChart.Core.Layers
 
                     if ((drawingStyle & 1048576) > 0)
                     {
-                        Sphere nint = new Sphere(realPosition, 2, toDrawColor, toDrawColor);
-                        nint.Path = Path;
-                        scene.Add(nint);  // adds a point where the next tick  will be drawn.
+                        Sphere tickMark = new Sphere(realPosition, 2, toDrawColor, toDrawColor);
+                        tickMark.Path = Path;
+                        scene.Add(tickMark);  // adds a point where the next tick  will be drawn.
                     }
                     if ((drawingStyle & 256) > 0)
                     {
@@ -498,7 +491,7 @@ namespace Infragistics.UltraChart.Core.Layers
             #endregion
 
 
-            #region naming the bariables to be easier
+            #region Label increment and start
 
 
             if ((drawingStyle & 2) > 0)
@@ -537,9 +530,7 @@ namespace Infragistics.UltraChart.Core.Layers
 
             double s_i_real = dataMin + mod;
 
-            double m_smallBuffer = Math.Abs(data_increment / 4);   
-
-            int count = 0;
+            double smallBuffer = Math.Abs(data_increment / 4);   
 
             #endregion
 
@@ -549,9 +540,9 @@ namespace Infragistics.UltraChart.Core.Layers
                 (drawingStyle & 1048576) > 0)
             {
 
-                while (s_i_real < dataMax + m_smallBuffer /*checks if less than with alittle fudge room */ )
+                while (s_i_real < dataMax + smallBuffer /*checks if less than with a little fudge room */ )
                 {
-                    Vector3D j = AxisDataPointLinear3D(this.startPoint, this.endPoint, dataMin, dataMax, (float)s_i_real);
+                    Vector3D pos = AxisDataPointLinear3D(this.startPoint, this.endPoint, dataMin, dataMax, (float)s_i_real);
 
                     if ((drawingStyle & 262144) > 0)
                     {
@@ -562,11 +553,10 @@ namespace Infragistics.UltraChart.Core.Layers
                             this.ChartCore.Environment["DATA_VALUE"] = s_i_real;
                         
                         this.ChartCore.Environment["LABEL_RENDER_LOCATION"] = LabelRenderLocation.Axis;
-                        drawLabel( scene, j, LabelFormatter.replaceKeywords( this.Core.Environment, this.itemLabelFormat ) );
+                        drawLabel( scene, pos, LabelFormatter.replaceKeywords( this.Core.Environment, this.itemLabelFormat ) );
                     }
 
                     s_i_real += data_increment;
-                    count += 1;
                 }
             }
             #endregion
@@ -576,9 +566,9 @@ namespace Infragistics.UltraChart.Core.Layers
             if ((drawingStyle & 32768) > 0 &&
                    (drawingStyle & 1048576) > 0)
             {
-                while (s_i_real < dataMax + m_smallBuffer)
+                while (s_i_real < dataMax + smallBuffer)
                 {
-                    Vector3D j = AxisDataPointLinear3D(this.startPoint, this.endPoint, dataMin, dataMax, (float)s_i_real);
+                    Vector3D pos = AxisDataPointLinear3D(this.startPoint, this.endPoint, dataMin, dataMax, (float)s_i_real);
 
                     if ((drawingStyle & 262144) > 0)
                     {
@@ -589,11 +579,10 @@ namespace Infragistics.UltraChart.Core.Layers
                             this.ChartCore.Environment["DATA_VALUE"] = s_i_real;
                         
                         this.ChartCore.Environment["LABEL_RENDER_LOCATION"] = LabelRenderLocation.Axis;
-                        drawLabel(scene, j, LabelFormatter.replaceKeywords( this.Core.Environment, this.itemLabelFormat ) );
+                        drawLabel(scene, pos, LabelFormatter.replaceKeywords( this.Core.Environment, this.itemLabelFormat ) );
                     }
 
                     s_i_real += data_increment;
-                    count += 1;
                 }
             }
             #endregion
@@ -611,9 +600,9 @@ namespace Infragistics.UltraChart.Core.Layers
                 {
                     // Stacked tick markers use radius 3, larger than the radius 2 used in the
                     // non-stacked path.
-                    Sphere nint = new Sphere(realPosition, 3, toDrawColor, toDrawColor);
-                    nint.Path = Path;
-                    scene.Add(nint);  // adds a point where the next tick  will be drawn.
+                    Sphere tickMark = new Sphere(realPosition, 3, toDrawColor, toDrawColor);
+                    tickMark.Path = Path;
+                    scene.Add(tickMark);  // adds a point where the next tick  will be drawn.
                 }
                 if ((drawingStyle & 256) > 0)
                 {
