@@ -341,7 +341,7 @@ namespace Infragistics.UltraChart.Core.Layers
 				{
                     // The end angle in degrees is the start angle plus the value's share of a full
                     // turn; for example, a value of 50 out of a total of 200 sweeps 90 degrees.
-                    double swpAngle = currentAngle + 180 * Axis.dataToAngleLinear(0, virtMax, 0, Math.PI * 2.0, Math.Abs(numericDataPoint.Value)) / Math.PI;
+                    double endAngle = currentAngle + 180 * Axis.dataToAngleLinear(0, virtMax, 0, Math.PI * 2.0, Math.Abs(numericDataPoint.Value)) / Math.PI;
 
 					Point sliceCenter = new Point(center.X, center.Y);
 
@@ -351,8 +351,7 @@ namespace Infragistics.UltraChart.Core.Layers
 
 					if (slicesBreakNeeded)
 					{
-                        // a double is used here to keep the fraction of the break distance.
-						cRadius = (int)((double)chartRadius - (pieChartAppearance.BreakDistancePercentage * chartRadius / 100.0));
+						cRadius = (int)(chartRadius - (pieChartAppearance.BreakDistancePercentage * chartRadius / 100.0));
 					}
 
 					// Alternating breaks follow the filtered row index, while explicit breaks are
@@ -364,7 +363,7 @@ namespace Infragistics.UltraChart.Core.Layers
 						// The slice is pushed out along its middle angle; dividing the sum of
 						// start and end angles by 360 and multiplying by pi gives the bisector in
 						// radians, so 0 and 90 degrees give pi/4.
-						sliceCenter = Axis.angularToCartesianReverse(center, pieChartAppearance.BreakDistancePercentage, ((swpAngle + currentAngle) * Math.PI / 360));
+						sliceCenter = Axis.angularToCartesianReverse(center, pieChartAppearance.BreakDistancePercentage, ((endAngle + currentAngle) * Math.PI / 360));
 					}
 
 					Vector3D pCoordinate = new Vector3D();
@@ -383,11 +382,11 @@ namespace Infragistics.UltraChart.Core.Layers
 				Color rtColor = this.ChartColorModel.getFillColor(row, dataColumn, numericDataPoint.Value);
 
 				Wedge3D wedge = new Wedge3D(pCoordinate, this.PieThickness, this.Orientation,
-					(float) currentAngle, (float) swpAngle, (float) cRadius,
+					(float) currentAngle, (float) endAngle, cRadius,
 					rtColor, rtColor, 
 					ChartColorModel.getOutlineColor(row, dataColumn, numericDataPoint.Value));
 
-				wedge.InnerColor = Color.FromArgb((int) wedge.PE.FillOpacity, wedge.PE.Fill);
+				wedge.InnerColor = Color.FromArgb(wedge.PE.FillOpacity, wedge.PE.Fill);
 
 				wedge.Chart = ChartType.PieChart3D;
 
@@ -431,18 +430,18 @@ namespace Infragistics.UltraChart.Core.Layers
 					{
 						if (minimum <= numericDataPoint.Value && maximum >= numericDataPoint.Value)
 							this.AddTextLabelsToScene(scene, labelStr, pieChartAppearance,
-							sliceCenter, cRadius, currentAngle + swpAngle);
+							sliceCenter, cRadius, currentAngle + endAngle);
 					}
 					else
 					{
 						this.AddTextLabelsToScene(scene, labelStr, pieChartAppearance,
-						sliceCenter, cRadius, currentAngle + swpAngle);
+						sliceCenter, cRadius, currentAngle + endAngle);
 					}
 				}
 
 				// Each slice begins where the previous one ended, so the angles add up around the
 				// circle from StartAngle.
-				currentAngle = swpAngle;
+				currentAngle = endAngle;
 				}
 			}
 
@@ -452,13 +451,13 @@ namespace Infragistics.UltraChart.Core.Layers
 				&& pieChartAppearance.OthersCategoryPercent > 0)
 			{
 				cPerc = Math.Abs(othersCumulativeTotal) * 100.0 / virtMax;
-				double swpAngle = currentAngle + 180 * Axis.dataToAngleLinear(0, virtMax, 0, Math.PI * 2.0, Math.Abs(othersCumulativeTotal)) / Math.PI;
+				double endAngle = currentAngle + 180 * Axis.dataToAngleLinear(0, virtMax, 0, Math.PI * 2.0, Math.Abs(othersCumulativeTotal)) / Math.PI;
 
 				int cRadius = chartRadius;
 
 					if (slicesBreakNeeded)
 				{
-					cRadius = (int)((double)chartRadius - (pieChartAppearance.BreakDistancePercentage * chartRadius / 100.0));
+					cRadius = (int)(chartRadius - (pieChartAppearance.BreakDistancePercentage * chartRadius / 100.0));
 				}
 
 				Point sliceCenter = new Point(center.X, center.Y);
@@ -466,7 +465,7 @@ namespace Infragistics.UltraChart.Core.Layers
 				if (pieChartAppearance.BreakAllSlices || isOthersBreakNeeded)
 				{
 					sliceCenter = Axis.angularToCartesianReverse(center,
-					pieChartAppearance.BreakDistancePercentage, ((swpAngle + currentAngle) * Math.PI / 360));
+					pieChartAppearance.BreakDistancePercentage, ((endAngle + currentAngle) * Math.PI / 360));
 				}
 
 				Vector3D pCoordinate = new Vector3D();
@@ -493,7 +492,7 @@ namespace Infragistics.UltraChart.Core.Layers
 					rtColor = this.ChartColorModel.getFillColor(this.data.GetColumnCount(), dataColumn, othersCumulativeTotal);
 
 				Wedge3D wedge = new Wedge3D(pCoordinate, this.PieThickness, this.Orientation,
-					(float) currentAngle, (float) swpAngle, (float) cRadius,
+					(float) currentAngle, (float) endAngle, cRadius,
 					rtColor,
 					rtColor, 
 					ChartColorModel.getOutlineColor(lastRowOthers, dataColumn, othersCumulativeTotal));
@@ -551,16 +550,16 @@ namespace Infragistics.UltraChart.Core.Layers
 					{
 						if (minimum <= othersCumulativeTotal && maximum >= othersCumulativeTotal)
 							this.AddTextLabelsToScene(scene, labelStr, pieChartAppearance,
-								sliceCenter, cRadius, currentAngle + swpAngle);
+								sliceCenter, cRadius, currentAngle + endAngle);
 					}
 					else
 					{
 						this.AddTextLabelsToScene(scene, labelStr, pieChartAppearance,
-							sliceCenter, cRadius, currentAngle + swpAngle);
+							sliceCenter, cRadius, currentAngle + endAngle);
 					}
 				}
 
-				currentAngle = swpAngle;
+				currentAngle = endAngle;
 			}
 
 			// Epoch for ObjectWise BB
@@ -578,7 +577,7 @@ namespace Infragistics.UltraChart.Core.Layers
 		/// <returns>angle in degrees</returns>
 		public double RadianToDegree(double theta)
 		{
-			double deg = (double)((theta * 180.0) / Math.PI);
+			double deg = (theta * 180.0) / Math.PI;
 
 			// The result is brought into the range 0 to 360, with both ends included.
 			while(deg > 360)
@@ -597,7 +596,7 @@ namespace Infragistics.UltraChart.Core.Layers
 		/// <returns>Angle in radians</returns>
 		public double DegreeToRadian(double degree)
 		{
-			return (double)((degree / 180.0) * Math.PI);
+			return (degree / 180.0) * Math.PI;
 		}
 
 		/// <summary>
@@ -640,7 +639,7 @@ namespace Infragistics.UltraChart.Core.Layers
 			ls.HorizontalAlign = StringAlignment.Center;
 			ls.VerticalAlign = StringAlignment.Center;
 			
-			Vector3D v3d = new Vector3D((float) tPoint.X, (float) tPoint.Y, 0f);
+			Vector3D v3d = new Vector3D(tPoint.X, tPoint.Y, 0f);
 			Text3D t3d = new Text3D(v3d, labelStr, ls);
 			
 			// now draw leader
@@ -656,8 +655,8 @@ namespace Infragistics.UltraChart.Core.Layers
 				ls2.DrawStyle = pieApp.Labels.LeaderDrawStyle;
 				ls2.EndStyle = pieApp.Labels.LeaderEndStyle;
 			
-				Vector3D pCoordinate1 = new Vector3D((float) pt1.X, (float) pt1.Y, 1f);
-				Vector3D pCoordinate2 = new Vector3D((float) pt2.X, (float) pt2.Y, 1f);
+				Vector3D pCoordinate1 = new Vector3D(pt1.X, pt1.Y, 1f);
+				Vector3D pCoordinate2 = new Vector3D(pt2.X, pt2.Y, 1f);
 
 				Line3D line = new Line3D(pCoordinate1, pCoordinate2, ls2);
 
