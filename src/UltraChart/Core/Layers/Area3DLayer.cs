@@ -99,7 +99,7 @@ namespace Infragistics.UltraChart.Core.Layers
 			if (cols > 1)
 				cFlag = 1;
 
-			Color tempcol;
+			Color rowColor;
 			int a = ChartColorModel.getFillColor(0, 0, 0).A;
 
 			// The base of the area is 0 when the data straddles zero. Otherwise it is the data
@@ -115,10 +115,10 @@ namespace Infragistics.UltraChart.Core.Layers
 				zeroCrossing = min;
 			}
 
-			float z = (float)zAxis.Map(zeroCrossing);
-			// Each strip is 0.7 of a row slot deep. Line 284 starts it 0.15 into the slot, leaving
-			// gaps between rows.
-			float z2 = (float)yAxis.Map(.7);
+			float zeroY = (float)zAxis.Map(zeroCrossing);
+			// Each strip is 0.7 of a row slot deep. stripZ below starts it 0.15 into the slot,
+			// leaving gaps between rows.
+			float stripDepth = (float)yAxis.Map(.7);
 			float y = 0;
 			object dataValue = null;
 
@@ -145,8 +145,8 @@ namespace Infragistics.UltraChart.Core.Layers
 					y = (float)data.GetValue(i, 1)/2.0f;
 				}
 
-				tempcol = ChartColorModel.getFillColor(i, 0, 0);
-				tempcol = Color.FromArgb(a,tempcol.R,tempcol.G,tempcol.B);
+				rowColor = ChartColorModel.getFillColor(i, 0, 0);
+				rowColor = Color.FromArgb(a,rowColor.R,rowColor.G,rowColor.B);
 		
 				// Alpha drops by 100/rows in integer steps after each row is coloured, so the
 				// first row keeps the starting alpha. For example, 4 rows step down by 25 each.
@@ -157,7 +157,7 @@ namespace Infragistics.UltraChart.Core.Layers
 				if (a < 0)
 					a = 0;
 
-				float x2 = (float)yAxis.Map(i+.15);
+				float stripZ = (float)yAxis.Map(i+.15);
 
 				if (cols == 1)
 				{
@@ -179,10 +179,10 @@ namespace Infragistics.UltraChart.Core.Layers
 						// With a single column there is no second point, so the X axis is forced
 						// to 0..1 and the value is drawn as a flat strip one unit wide.
 						xAxis.Maximum = 1;
-						Vector3D v1 = new Vector3D((float)xAxis.Map(0), (float)zAxis.Map(y1), x2 );
-						Vector3D v2 = new Vector3D((float)xAxis.Map(1), (float)zAxis.Map(y1), x2);
+						Vector3D v1 = new Vector3D((float)xAxis.Map(0), (float)zAxis.Map(y1), stripZ );
+						Vector3D v2 = new Vector3D((float)xAxis.Map(1), (float)zAxis.Map(y1), stripZ);
 						Color o = this.colorModel.getOutlineColor(i,0,y1);
-						IFGOFF off = GetOFF(v1, v2, z2, z, 1, tempcol, o, scene);
+						IFGOFF off = GetOFF(v1, v2, stripDepth, zeroY, 1, rowColor, o, scene);
 						scene.Add(off);
 					}
 				} 
@@ -216,8 +216,8 @@ namespace Infragistics.UltraChart.Core.Layers
 
 						Color o = this.colorModel.getOutlineColor(i,j,tempy);
 
-						Vector3D v1 = new Vector3D( (float)xAxis.Map(j), (float)zAxis.Map(tempy), x2 );
-						Vector3D v2 = new Vector3D( (float)xAxis.Map(j+1), (float)zAxis.Map(y), x2 );
+						Vector3D v1 = new Vector3D( (float)xAxis.Map(j), (float)zAxis.Map(tempy), stripZ );
+						Vector3D v2 = new Vector3D( (float)xAxis.Map(j+1), (float)zAxis.Map(y), stripZ );
 
 						IFGOFF off;
 						// Segment type selects the end caps: 0 is the first segment with a left
@@ -225,15 +225,15 @@ namespace Infragistics.UltraChart.Core.Layers
 						// cap.
 						if (j == 0)
 						{
-                            off = GetOFF( v1, v2, z2, z, 0, tempcol, o, scene );
+                            off = GetOFF( v1, v2, stripDepth, zeroY, 0, rowColor, o, scene );
                         }
 						else if (j == cols-2)
 						{
-                            off = GetOFF(v1, v2, z2, z, 2, tempcol, o, scene);
+                            off = GetOFF(v1, v2, stripDepth, zeroY, 2, rowColor, o, scene);
                         }
 						else
 						{
-                            off = GetOFF(v1, v2, z2, z, 1, tempcol, o, scene);
+                            off = GetOFF(v1, v2, stripDepth, zeroY, 1, rowColor, o, scene);
                         }
 
 						off.Column = j;
