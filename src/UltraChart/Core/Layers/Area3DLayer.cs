@@ -92,12 +92,12 @@ namespace Infragistics.UltraChart.Core.Layers
 			IAdvanceAxis yAxis = InitAdvanceAxis( AxisNumber.Y_Axis,rows, 0, (int)volume.y, 0);
 			IAdvanceAxis zAxis = InitAdvanceAxis(AxisNumber.Z_Axis, max, min, (int)volume.z ,0);
 
-			int cFlag  = 0;
+			int columnsWithoutSegment = 0;
 				
 			// With several columns, one column fewer is walked, because each segment joins column
 			// j to column j+1.
 			if (cols > 1)
-				cFlag = 1;
+				columnsWithoutSegment = 1;
 
 			Color rowColor;
 			int a = ChartColorModel.getFillColor(0, 0, 0).A;
@@ -189,7 +189,7 @@ namespace Infragistics.UltraChart.Core.Layers
 				else
 				{
 					// for each series
-					for (int j = 0; j < cols-cFlag; j++)
+					for (int j = 0; j < cols-columnsWithoutSegment; j++)
 					{
 						float tempy = y;
 						// The NullHandling and DBNull.Value are now checked to see how to handle null, DBNull values.		

@@ -53,11 +53,11 @@ namespace Infragistics.UltraChart.Core.Layers
 			int colCount = this.data.GetColumnCount();
 			// With more than one column, there is one fewer segment than values. A single column
 			// instead produces one flat segment spanning a two-unit x range.
-			int multipleDataValueHandler = 0;
+			int columnsWithoutSegment = 0;
 
 			if(this.data.GetColumnCount() > 1)
 			{
-				multipleDataValueHandler++;
+				columnsWithoutSegment++;
 			}
 
 			IAdvanceAxis xAxis = (IAdvanceAxis)this.Grid["X"];
@@ -99,10 +99,10 @@ namespace Infragistics.UltraChart.Core.Layers
 				}
 
 				oData = this.data.GetObjectValue(j, 0);
-				// The value is used when it is not DBNull, or when NullHandling has value 0.
+				// The value is used when it is not DBNull, or when NullHandling is Zero.
 				// Otherwise half of the next column's value is used.
 				if(oData != DBNull.Value ||
-					(oData == DBNull.Value && (int)this.NullHandling == 0))
+					(oData == DBNull.Value && this.NullHandling == NullHandling.Zero))
 				{
 					tempData = (float)this.data.GetValue(j, 0);
 				}
@@ -111,11 +111,11 @@ namespace Infragistics.UltraChart.Core.Layers
 					tempData = (float)this.data.GetValue(j, 1)/2;
 				}
 
-				for (int i=0; i<colCount - multipleDataValueHandler; i++)
+				for (int i=0; i<colCount - columnsWithoutSegment; i++)
 				{
 					// The segment starts at column i, whose item oData still holds.
 					IDataPoint dataPoint = oData as IDataPoint;
-					float tempMax = Math.Min(Math.Max(tempData, zMin), zMax);
+					float startValue = Math.Min(Math.Max(tempData, zMin), zMax);
 					Vector3D v3_1 = new Vector3D();
 					Vector3D v3_2 = new Vector3D();
 
@@ -123,21 +123,21 @@ namespace Infragistics.UltraChart.Core.Layers
 					{
 						// This forces the x range to 0..1 so a single value still spans the full
 						// width.
-						xAxis.Maximum = 2 - 1;
+						xAxis.Maximum = 1;
 						v3_1.x = (float)Math.Round(xAxis.Map(i));
 						v3_1.z = (float)Math.Round(yAxis.Map(j));
-						v3_1.y = (float)Math.Round(zAxis.Map(tempMax));
+						v3_1.y = (float)Math.Round(zAxis.Map(startValue));
 
 						v3_2.x = (float)Math.Round(xAxis.Map(i + 1));
 						v3_2.z = (float)Math.Round(yAxis.Map(j + 1));
-						v3_2.y = (float)Math.Round(zAxis.Map(tempMax));
+						v3_2.y = (float)Math.Round(zAxis.Map(startValue));
 
 					}
 					else
 					{
 						oData = this.data.GetObjectValue(j, i + 1);
 						if(oData != DBNull.Value ||
-							(oData == DBNull.Value && (int)this.NullHandling == 0))
+							(oData == DBNull.Value && this.NullHandling == NullHandling.Zero))
 						{
 							tempData = (float)this.data.GetValue(j, i + 1);
 						}
@@ -147,11 +147,11 @@ namespace Infragistics.UltraChart.Core.Layers
 							// of the current value is used instead.
 							if(colCount - 2 == i)
 							{
-								tempData = tempMax / 2;
+								tempData = startValue / 2;
 							}
 							else
 							{
-								tempData = (tempMax + (float)this.data.GetValue(j, i + 2)) / 2;
+								tempData = (startValue + (float)this.data.GetValue(j, i + 2)) / 2;
 							}
 						}
 						
@@ -159,21 +159,21 @@ namespace Infragistics.UltraChart.Core.Layers
 
 						v3_1.x = (float)Math.Round(xAxis.Map(i));
 						v3_1.z = (float)Math.Round(yAxis.Map(j));
-						v3_1.y = (float)Math.Round(zAxis.Map(tempMax));
+						v3_1.y = (float)Math.Round(zAxis.Map(startValue));
 					
 						v3_2.x = (float)Math.Round(xAxis.Map(i + 1));
 						v3_2.z = (float)Math.Round(yAxis.Map(j + 1));
 						v3_2.y = (float)Math.Round(zAxis.Map(tempData));
 					}
 
-					Color outlineColor = this.colorModel.getOutlineColor(j, i, tempMax);
+					Color outlineColor = this.colorModel.getOutlineColor(j, i, startValue);
 
 					// A segment fully inside the window in depth is drawn as it is. Otherwise its
 					// ends are clamped to the window, and the segment is dropped if its depth
 					// collapses to zero.
 					if(v3_1.z >= v3Min.z && v3_2.z <= v3Max.z)
 					{
-						DrawTopHorzPlain(dataMin, dataMax, rowCount, colCount == 1 ? 2 : colCount, tempMax, tempData, j, i, 0.6f, scene, wallColor, outlineColor, v3_1, v3_2, dataPoint, series );
+						DrawTopHorzPlain(dataMin, dataMax, rowCount, colCount == 1 ? 2 : colCount, startValue, tempData, j, i, 0.6f, scene, wallColor, outlineColor, v3_1, v3_2, dataPoint, series );
 					}
 					else
 					{
@@ -185,7 +185,7 @@ namespace Infragistics.UltraChart.Core.Layers
 						v3_2.y = v3_2.y > v3Max.y ? v3Max.y : v3_2.y;
 						if(v3_1.z != v3_2.z)
 						{
-							DrawTopHorzPlain(dataMin, dataMax, rowCount, colCount == 1 ? 2 : colCount, tempMax, tempData, j, i, 0.6f, scene, wallColor, outlineColor, v3_1, v3_2, dataPoint, series );
+							DrawTopHorzPlain(dataMin, dataMax, rowCount, colCount == 1 ? 2 : colCount, startValue, tempData, j, i, 0.6f, scene, wallColor, outlineColor, v3_1, v3_2, dataPoint, series );
 						}
 					}
 				}
