@@ -42,7 +42,6 @@ namespace Infragistics.UltraChart.Core.Layers
             // Stays null when the requested axis is missing from Grid or is not an IAdvanceAxis,
             // and it is then returned as null.
             IAdvanceAxis axis=null;
-            double dataMax, dataMin;
 
             switch (axisNum)
             {
@@ -78,26 +77,20 @@ namespace Infragistics.UltraChart.Core.Layers
                         {
                             if (this is Bar3DLayer || this is Column3DLayer || this is Line3DLayer || this is Heatmap3DLayer)
                             {
-                                dataMax = (double)axis.RangeMax;
-                                dataMin = (double)axis.RangeMin;
-                                axis.Maximum = dataMax;
-                                axis.Minimum = dataMin;
+                                axis.Maximum = axis.RangeMax;
+                                axis.Minimum = axis.RangeMin;
                             }
                             else
                             {
-                                dataMax = Math.Max((double)axis.RangeMax, worldMax);
-                                dataMin = Math.Min((double)axis.RangeMin, worldMin);
-                                axis.Maximum = dataMax;
-                                axis.Minimum = dataMin;
+                                axis.Maximum = Math.Max(axis.RangeMax, worldMax);
+                                axis.Minimum = Math.Min(axis.RangeMin, worldMin);
                             }
                             
                         }
                         else
                         {
-                            dataMax = Math.Max((double)axis.RangeMax, worldMax);
-                            dataMin = Math.Min((double)axis.RangeMin, worldMin);
-                            axis.Maximum = dataMax; 
-                            axis.Minimum = dataMin; 
+                            axis.Maximum = Math.Max(axis.RangeMax, worldMax);
+                            axis.Minimum = Math.Min(axis.RangeMin, worldMin);
                         }
                         break;
                 }
@@ -123,7 +116,7 @@ namespace Infragistics.UltraChart.Core.Layers
             // of 400x300 give a 300x300x300 volume.
             int minDimension = Math.Min((int)innerBounds.Width, (int)innerBounds.Height);
 
-            volume = new Vector3D((float)minDimension, (float)minDimension, (float)minDimension);
+            volume = new Vector3D(minDimension, minDimension, minDimension);
         }
 		#endregion //InitAdvanceAxis
 
