@@ -110,8 +110,9 @@ namespace Infragistics.UltraChart.Core.Layers
 				
 				// This gives 0 at the data minimum and 1 at the data maximum. When the maximum
 				// equals the minimum every value is at the minimum.
-				double dataRange = this.data.GetDataMax() - this.data.GetDataMin();
-				double valDiff = dataRange == 0 ? 0 : (val - this.data.GetDataMin()) / dataRange;
+				double dataMin = this.data.GetDataMin();
+				double dataRange = this.data.GetDataMax() - dataMin;
+				double valDiff = dataRange == 0 ? 0 : (val - dataMin) / dataRange;
 				
 				int scaledDiff = (int)(magnitudeDiff * valDiff);
 				int red = Math.Min(Math.Max(startColor.R + scaledDiff * redDiff / magnitudeDiff, 0), 255);
